@@ -117,7 +117,7 @@ public class GuiController : MonoBehaviour
 			string tmpSavedSoundStatus = PlayerPrefs.GetString("soundStatus");
 			Debug.Log("Sound Status = "+tmpSavedSoundStatus);
 
-			if(tmpSavedSoundStatus == string.Empty || tmpSavedSoundStatus == "Off")
+			if(tmpSavedSoundStatus == "Off")
 			{		
 				PlayerPrefs.SetString("soundStatus","On");
 				tmpImageName = "On";
