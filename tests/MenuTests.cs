@@ -97,11 +97,13 @@ public class MenuTests
 	public void OpeningTheMenuKeepsOneAdObjectOfEachAndShowsTheBanner()
 	{
 		Assert.Contains("Banner shown at Top", output.ToString());
+		GameObject[] ads = { GameObject.Find("AdControlBanner"), GameObject.Find("AdControlIntersitital") };
 		output.GetStringBuilder().Clear();
 		gui = Program.OpenMenu();
 		Assert.Contains("Banner shown at Top", output.ToString());
 		Assert.Single(GameObject.all, o => o.name == "AdControlBanner");
 		Assert.Single(GameObject.all, o => o.name == "AdControlIntersitital");
+		Assert.Equal(ads, new[] { GameObject.Find("AdControlBanner"), GameObject.Find("AdControlIntersitital") });
 	}
 
 	[Fact]
