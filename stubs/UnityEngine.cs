@@ -162,7 +162,7 @@ namespace UnityEngine
 			foreach(string line in File.Exists(file) ? File.ReadAllLines(file) : new string[0])
 			{
 				string[] pair = line.Split('=', 2);
-				prefs[pair[0].Trim()] = pair.Length > 1 ? pair[1].Trim() : "";
+				prefs[pair[0]] = pair.Length > 1 ? pair[1] : "";
 			}
 			return prefs;
 		}
