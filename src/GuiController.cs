@@ -233,11 +233,11 @@ public class GuiController : MonoBehaviour
 		{
 			// This parse only validates. Non-numeric or overflowing text shows a message and
 			// leaves savedLevel unchanged.
-			int tmp2 = int.Parse(levelInput.text);
+			int.Parse(levelInput.text);
 		}
 		catch (System.Exception)
 		{
-			MobileNativeMessage msg = new MobileNativeMessage("Wrong Level", "Please enter a valid level!");
+			new MobileNativeMessage("Wrong Level", "Please enter a valid level!");
 			return;
 		}
 
@@ -248,12 +248,12 @@ public class GuiController : MonoBehaviour
 		if(int.Parse(levelInput.text)> maxLevel)
 		{
 			maxLevel = LoadCurrentHighestLevel();
-			MobileNativeMessage msg = new MobileNativeMessage("Level not available yet", "Please enter a valid level!");
+			new MobileNativeMessage("Level not available yet", "Please enter a valid level!");
 			levelSelected = maxLevel;
 		}
 		else if(int.Parse(levelInput.text) < 1)
 		{
-			MobileNativeMessage msg = new MobileNativeMessage("Wrong Level", "Please enter a valid level!");
+			new MobileNativeMessage("Wrong Level", "Please enter a valid level!");
 			levelSelected = 1;
 		}
 		else if(int.Parse(levelInput.text) > LoadCurrentHighestLevel())
@@ -261,7 +261,7 @@ public class GuiController : MonoBehaviour
 			// If HighestLevel was never stored, GetInt gives 0, so 0 is saved here. OnGUI then
 			// still shows level 1.
 			levelSelected = LoadCurrentHighestLevel();
-			MobileNativeMessage msg = new MobileNativeMessage("Level not available yet", "Please enter a valid level!");
+			new MobileNativeMessage("Level not available yet", "Please enter a valid level!");
 		}
 		else
 		{
@@ -325,7 +325,7 @@ public class GuiController : MonoBehaviour
         }
         catch (Exception e)
         {
-            MobileNativeMessage msg = new MobileNativeMessage("ERRORR", e.Message);
+            new MobileNativeMessage("ERRORR", e.Message);
         }
     }
 
