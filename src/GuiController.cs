@@ -113,22 +113,22 @@ public class GuiController : MonoBehaviour
 	
 	public void ChangeSoundStatus()
 	{
-			string tmpImageName = string.Empty;
+			string tmpNewSoundStatus = string.Empty;
 			string tmpSavedSoundStatus = PlayerPrefs.GetString("soundStatus");
 			Debug.Log("Sound Status = "+tmpSavedSoundStatus);
 
 			if(tmpSavedSoundStatus == "Off")
 			{		
 				PlayerPrefs.SetString("soundStatus","On");
-				tmpImageName = "On";
+				tmpNewSoundStatus = "On";
 			}
 			else
 			{
 				PlayerPrefs.SetString("soundStatus","Off");
-				tmpImageName = "Off";
+				tmpNewSoundStatus = "Off";
 			}
 			
-			updateSoundImage(tmpImageName);
+			updateSoundImage(tmpNewSoundStatus);
 
 	}
 
